@@ -16,7 +16,7 @@ public class StageStart : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		goUIPanel = GameObject.Find("Panel");
-		if(GameinfoScript.challengeStageNum == 1){
+		if(GameinfoScript.challengeStageNum == 1 || GameinfoScript.bBadEndFlg || GameinfoScript.bNomalEnd1Flg || GameinfoScript.bNomalEnd2Flg || GameinfoScript.bTrueEndFlg){
 			goOpLoad = (GameObject)Resources.Load("Prefabs/Opening", typeof(GameObject));
 			goOp = (GameObject)Instantiate(goOpLoad, transform.position, transform.rotation);
 			ajustInstantiateObj(goOp, goUIPanel, new Vector3(0f,0f,0f));
@@ -36,6 +36,17 @@ public class StageStart : MonoBehaviour {
 		Resources.UnloadUnusedAssets();
 		PlayerPrefs.SetInt("opFlg",1);
 		stageStart();
+	}
+
+	//エンディングを消してタイトルへ（新しいゲームはステージ１のオープニングから）
+	private void delOpeningObj(){
+		Destroy(goOp);
+		GameinfoScript.bBadEndFlg = false;
+		GameinfoScript.bNomalEnd1Flg = false;
+		GameinfoScript.bNomalEnd2Flg = false;
+		GameinfoScript.bTrueEndFlg = false;
+		GameinfoScript.challengeStageNum = 1;
+		Application.LoadLevel("TopScene");
 	}
 
 	public void stageStart(){
