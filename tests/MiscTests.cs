@@ -91,6 +91,7 @@ public class MiscTests
 		Assert.Equal(new[] { "Photo1(Clone)", "Photo1_Lock(Clone)", "Photo3(Clone)", "Photo1_Lock(Clone)" },
 			Enumerable.Range(0, icons.childCount).Select(i => icons.GetChild(i).name));
 		Assert.Equal(new Vector3(190.6f, 30f, 0), icons.GetChild(1).localPosition);
+		Assert.Equal(new Vector3(0, -168.83f, 0), icons.GetChild(2).localPosition);
 		Assert.Equal(new Vector3(190.6f, -168.83f, 0), icons.GetChild(3).localPosition);
 
 		Play.Send("galleryDetail", 1);

@@ -63,7 +63,7 @@ public class GallerySceneController : MonoBehaviour {
 			goLoadPrefab = (GameObject)Resources.Load("Prefabs/GalleryScene/Photo2",typeof(GameObject));
 			//取得プレファブを出力してGallery格納タグの子にする
 			goGalleryIcon2 = (GameObject)Instantiate(goLoadPrefab, transform.position, transform.rotation);
-			ajustInstantiateObj(goGalleryIcon2, goUIPanel, new Vector3(0,30,0), iconScale);
+			ajustInstantiateObj(goGalleryIcon2, goUIPanel, IconLock2Pos, iconScale);
 		}else{
 			//取得プレファブを出力してGallery格納タグの子にする
 			goGalleryLock2 = (GameObject)Instantiate(goLoadPrefabLock, transform.position, transform.rotation);
@@ -76,7 +76,7 @@ public class GallerySceneController : MonoBehaviour {
 			goLoadPrefab = (GameObject)Resources.Load("Prefabs/GalleryScene/Photo3",typeof(GameObject));
 			//取得プレファブを出力してGallery格納タグの子にする
 			goGalleryIcon3 = (GameObject)Instantiate(goLoadPrefab, transform.position, transform.rotation);
-			ajustInstantiateObj(goGalleryIcon3, goUIPanel, new Vector3(0, 30, 0), iconScale);
+			ajustInstantiateObj(goGalleryIcon3, goUIPanel, IconLock3Pos, iconScale);
 		}else{
 			//取得プレファブを出力してGallery格納タグの子にする
 			goGalleryLock3 = (GameObject)Instantiate(goLoadPrefabLock, transform.position, transform.rotation);
@@ -89,7 +89,7 @@ public class GallerySceneController : MonoBehaviour {
 			goLoadPrefab = (GameObject)Resources.Load("Prefabs/GalleryScene/Photo4",typeof(GameObject));
 			//取得プレファブを出力してGallery格納タグの子にする
 			goGalleryIcon4 = (GameObject)Instantiate(goLoadPrefab, transform.position, transform.rotation);
-			ajustInstantiateObj(goGalleryIcon4, goUIPanel, new Vector3(0,30,0), iconScale);
+			ajustInstantiateObj(goGalleryIcon4, goUIPanel, IconLock4Pos, iconScale);
 		}else{
 			//取得プレファブを出力してGallery格納タグの子にする
 			goGalleryLock4 = (GameObject)Instantiate(goLoadPrefabLock, transform.position, transform.rotation);
