@@ -103,6 +103,8 @@ namespace UnityEngine
 			if (found == null) {
 				try { found = Assembly.Load("Game").GetType(typeName); } catch (Exception) {}
 			}
+			// Unity と同じく、エンジンの型 (BoxCollider など) も名前空間なしの名前で見つかる
+			if (found == null && !typeName.Contains(".")) found = typeof(Engine).Assembly.GetType("UnityEngine." + typeName);
 			if (found != null) types[typeName] = found;
 			return found;
 		}
