@@ -38,11 +38,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 	}
 
-	public static class Debug
-	{
-		public static void Log(object message) { Console.WriteLine(message); }
-	}
-
 	public static class PlayerPrefs
 	{
 		static readonly SortedDictionary<string, int> ints = new SortedDictionary<string, int>();
@@ -103,7 +98,7 @@ namespace UnityEngine
 		public int renderQueue = 3000;
 	}
 
-	public class Renderer : Component
+	public sealed class Renderer : Component
 	{
 		Material mat;
 		Renderer matOwner;
@@ -120,14 +115,10 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class MeshRenderer : Renderer {}
-
-	public class Collider : Component
+	public sealed class BoxCollider : Component
 	{
 		public bool enabled = true;
 	}
-
-	public sealed class BoxCollider : Collider {}
 
 	public static class GUI
 	{

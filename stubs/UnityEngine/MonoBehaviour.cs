@@ -21,8 +21,6 @@ namespace UnityEngine
 		}
 
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
-
-		public static void print(object message) { Console.WriteLine(message); }
 	}
 
 	public sealed class Coroutine

@@ -45,8 +45,6 @@ namespace UnityEngine
 		// シーンに属するか (Resources.Load のプレハブは false)
 		internal bool inScene;
 
-		public GameObject() : this("New Game Object") {}
-		public GameObject(string name) : this(name, true) {}
 		internal GameObject(string name, bool inScene)
 		{
 			this.name = name;
