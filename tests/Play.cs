@@ -18,6 +18,22 @@ static class Play
 		Screen.height = 960;
 	}
 
+	// ルームセレクトから入ったように、挑戦ステージを決めて部屋を読み込む
+	public static void EnterRoom(int room)
+	{
+		NewGame();
+		GameinfoScript.challengeStageNum = room;
+		Load("Room00" + room);
+	}
+
+	// クリア後: ClearScene が読み込まれ、クリアした部屋が記録され、次のステージへ
+	public static void AssertCleared(int room)
+	{
+		Assert.Equal("ClearScene", Application.loadedLevelName);
+		Assert.Equal(room, GameinfoScript.getClearStage());
+		Assert.Equal(room + 1, GameinfoScript.challengeStageNum);
+	}
+
 	public static void Load(string scene)
 	{
 		Application.LoadLevel(scene);

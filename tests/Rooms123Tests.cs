@@ -15,14 +15,6 @@ public class Rooms123Tests
 	const string Room1Digits = "inputLockPanel 1,down; inputLockPanel 2,down x5; inputLockPanel 3,up x2";
 	const string Room1Rest = "trunkClick Open; zoomStartClick 1,Item3; itemGet Item3; zoomEndClick 1,Trunk; serifProgress 31; serifProgress 32; wait 1";
 
-	// 部屋を読み込む（ルームセレクトと同じく挑戦ステージを決めてから）
-	static void Enter(int room)
-	{
-		Play.NewGame();
-		GameinfoScript.challengeStageNum = room;
-		Play.Load("Room00" + room);
-	}
-
 	// 道筋を送り、スクリプトのエラー (stderr) が出ない事も確かめる
 	static void PathClean(string path)
 	{
@@ -31,13 +23,6 @@ public class Rooms123Tests
 		Console.SetError(err);
 		try { Play.Path(path); } finally { Console.SetError(old); }
 		Assert.Equal("", err.ToString());
-	}
-
-	static void AssertCleared(int room)
-	{
-		Assert.Equal("ClearScene", Application.loadedLevelName);
-		Assert.Equal(room, GameinfoScript.getClearStage());
-		Assert.Equal(room + 1, GameinfoScript.challengeStageNum);
 	}
 
 	static UISprite[] Sprites(params string[] names)
@@ -49,19 +34,19 @@ public class Rooms123Tests
 	[Fact]
 	public void Room001TrunkLockToClear()
 	{
-		Enter(1);
+		Play.EnterRoom(1);
 		PathClean(Room1ToLock);
 		var digits = Sprites("ImgNum1", "ImgNum2", "ImgNum3", "ImgNum4");
 		PathClean(Room1Digits + "; inputLockPanel 4,up; " + Room1Rest);
 		Assert.Equal(new[] { "BoxLock_Number1", "BoxLock_Number5", "BoxLock_Number8", "BoxLock_Number9" }, digits.Select(s => s.spriteName));
-		AssertCleared(1);
+		Play.AssertCleared(1);
 	}
 
 	// 違う番号 (1581) では錠は開かず、本が無いので先生と話してもクリアしない
 	[Fact]
 	public void Room001WrongLockWordKeepsTrunkShut()
 	{
-		Enter(1);
+		Play.EnterRoom(1);
 		Play.Path(Room1ToLock + ";" + Room1Digits + "; inputLockPanel 4,down; zoomEndClick 1,TrunkLock; trunkClick Open");
 		Assert.NotNull(Play.Find("Lock"));
 		Assert.NotEqual("bg6_ZmTrunkOpen", Play.Sprite("Cover"));
@@ -74,7 +59,7 @@ public class Rooms123Tests
 	[Fact]
 	public void Room002ColourBoxFireAndCandlesToClear()
 	{
-		Enter(2);
+		Play.EnterRoom(2);
 		PathClean("serifProgress 2; serifProgress 3; serifProgress 4;"
 			+ "zoomStartClick 1,Desc; itemGet Item1; zoomEndClick 1,Desc;"
 			+ "zoomStartClick 1,Wood; clothClick; zoomStartClick 1,Item2; itemGet Item2; zoomEndClick 1,Wood;"
@@ -92,14 +77,14 @@ public class Rooms123Tests
 			+ "zoomStartClick 1,Candlestick; magicChoiceOn 1; candleClick; wait 0.5; candleClick; wait 0.5; candleClick; wait 2.5;"
 			+ "serifProgress 36; serifProgress 37; serifProgress 38; serifProgress 39; wait 1");
 		Assert.Equal(new[] { "stg2_bg6ZmBoxRed", "stg2_bg6ZmBoxPurple", "stg2_bg6ZmBoxGreen", "stg2_bg6ZmBoxYellow" }, box.Select(s => s.spriteName));
-		AssertCleared(2);
+		Play.AssertCleared(2);
 	}
 
 	// 10 匹のカエルを集めると先生の台詞が ED2 になり、クリア
 	[Fact]
 	public void Room003TenFrogsToClear()
 	{
-		Enter(3);
+		Play.EnterRoom(3);
 		PathClean("serifProgress 2; serifProgress 3; serifProgress 4;"
 			+ "zoomStartClick 1,Shelf; flogGet 2; flogCommentCancel; zoomEndClick 1,Shelf;"
 			+ "zoomStartClick 1,Desc; nabeClick Up; flogGet 3; flogCommentCancel; zoomEndClick 1,Desc;"
@@ -113,6 +98,6 @@ public class Rooms123Tests
 			+ "serifProgress 61; serifProgress 62; zoomEndClick 1,Flog; serifProgress 31; serifProgress 32");
 		Assert.Equal("TextChara_stg3_ED2Teacher", Play.Sprite("Serif(Clone)"));
 		PathClean("serifProgress 33; wait 1");
-		AssertCleared(3);
+		Play.AssertCleared(3);
 	}
 }

@@ -4,27 +4,11 @@ using Xunit;
 // 部屋 4〜6 をクリアまで遊ぶ（道筋は clear-paths.md のとおり、ボタンが送るものをルートへ送る）
 public class Rooms456Tests
 {
-	// ルームセレクトから入ったように部屋を読み込む
-	static void Enter(int room)
-	{
-		Play.NewGame();
-		GameinfoScript.challengeStageNum = room;
-		Play.Load("Room00" + room);
-	}
-
-	// クリア後: ClearScene が読み込まれ、クリアした部屋が記録され、次のステージへ
-	static void AssertCleared(int room)
-	{
-		Assert.Equal("ClearScene", Application.loadedLevelName);
-		Assert.Equal(room, GameinfoScript.getClearStage());
-		Assert.Equal(room + 1, GameinfoScript.challengeStageNum);
-	}
-
 	// 骨・苔・種を鍋で煮て完成すると、コードが自分で serifProgress 31 を送り ED1 の台詞になる
 	[Fact]
 	public void Room004PotIsBrewedAndCleared()
 	{
-		Enter(4);
+		Play.EnterRoom(4);
 		Play.Path("serifProgress 2; serifProgress 3; serifProgress 4;"
 			+ "zoomStartClick 1,Shelf; zoomStartClick 1,Item1; itemGet Item1; zoomEndClick 1,Shelf;"
 			+ "zoomStartClick 1,Desc; zoomStartClick 1,Item5; itemGet Item5; zoomEndClick 1,Desc;"
@@ -37,27 +21,27 @@ public class Rooms456Tests
 			+ "nabeClick; wait 1; itemChoiceOn 1,Item1; nabeClick; wait 0.5; itemChoiceOn 3,Item6; nabeClick; wait 0.5; itemChoiceOn 5,Item3; nabeClick; wait 4.5");
 		Assert.Equal("TextChara_stg4_ED1Teacher", Play.Sprite("Serif2(Clone)"));
 		Play.Path("serifProgress 32; serifProgress 33; serifProgress 34; wait 1");
-		AssertCleared(4);
+		Play.AssertCleared(4);
 	}
 
 	// 色の箱 1324（赤・赤黄・青・緑）で蓋が開く
 	[Fact]
 	public void Room005ColourBoxOpensAndCleared()
 	{
-		Enter(5);
+		Play.EnterRoom(5);
 		Play.Path("serifProgress 2; serifProgress 3; serifProgress 4;"
 			+ "zoomStartClick 1,Box; BoxClick Left x1; BoxClick LeftMiddle x3; BoxClick RightMiddle x2; BoxClick Right x4");
 		Assert.Equal("stg5_bg3_ZmBoxOpen", Play.Sprite("Frame"));
 		Play.Path("snowClick; wait 1; serifProgress 102; serifProgress 103; serifProgress 104; serifProgress 105;"
 			+ "serifProgress 106; serifProgress 107; serifProgress 108; wait 1");
-		AssertCleared(5);
+		Play.AssertCleared(5);
 	}
 
 	// 緑の蛙・樹液と薬草・凍った羽をフクロウに順に渡すと最後の姿になる
 	[Fact]
 	public void Room006OwlIsFedAndCleared()
 	{
-		Enter(6);
+		Play.EnterRoom(6);
 		Play.Path("serifProgress 2; serifProgress 3; magicChoiceOn 1;"
 			+ "footerViewChangeClick 2; zoomStartClick 1,UnOpenDoor; kumonosuClick; zoomStartClick 1,Item1; itemGet Item1; zoomEndClick 1,UnOpenDoor;"
 			+ "footerViewChangeClick 1; footerViewChangeClick 6; cushionClick Up; zoomStartClick 1,Item2; itemGet Item2;"
@@ -70,6 +54,6 @@ public class Rooms456Tests
 			+ "zoomStartClick 1,Owl; itemChoiceOn 1,Item1; owlClick; itemChoiceOn 2,Item6; owlClick; itemChoiceOn 4,Item5; owlClick");
 		Assert.Equal("stg6_bg3_ZmOwl4", Play.Sprite("ZmOwl(Clone)"));
 		Play.Path("serifProgress 31; serifProgress 32; serifProgress 33; serifProgress 34; serifProgress 35; serifProgress 36; wait 1");
-		AssertCleared(6);
+		Play.AssertCleared(6);
 	}
 }
