@@ -1,7 +1,8 @@
 // ホスト: Unity の役目だけをする。シーンを読み込み、フレームを進め、プレイヤーのタップとボタンを届ける。
 // 標準入力から 1 行 1 コマンド (# 以降はコメント):
-//   load SCENE / send METHOD [ARG] / click NAME / tap X Y / screen W H / wait SECONDS / show
+//   load SCENE / send METHOD [ARG] / click NAME [N] / tap X Y / screen W H / wait SECONDS / show
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -67,12 +68,16 @@ static class Program
 		Engine.Frame();
 	}
 
-	// NGUI がボタンのタップで送るのと同じく OnClick を送る
-	static void Click(string name)
+	// NGUI がボタンのタップで送るのと同じく OnClick を送る。N は同じ名前の N 番目 (show の順、1 から)
+	static void Click(string command)
 	{
-		var go = Engine.ActiveObjects().FirstOrDefault(o => o.name == name);
+		int space = command.LastIndexOf(' ');
+		int n;
+		if (space < 0 || !int.TryParse(command.Substring(space + 1), out n)) n = 1;
+		else command = command.Substring(0, space);
+		var go = Shown().Where(o => o.name == command).Skip(n - 1).FirstOrDefault();
 		if (go == null) {
-			Console.Error.WriteLine("no active object: " + name);
+			Console.Error.WriteLine("no active object: " + command);
 			return;
 		}
 		go.SendMessage("OnClick");
@@ -81,7 +86,16 @@ static class Program
 
 	static void Show()
 	{
-		foreach (var go in Engine.ActiveObjects().Where(o => o.transform.parent == null)) Print(go.transform, 0);
+		foreach (var go in Shown()) {
+			var t = go.transform;
+			int depth = 0;
+			for (var p = t.parent; p != null; p = p.parent) depth++;
+			var sprite = go.GetComponents<UISprite>().FirstOrDefault();
+			string spriteName = sprite != null && sprite.spriteName != "" ? " [" + sprite.spriteName + "]" : "";
+			var pos = t.localPosition;
+			string at = pos != Vector3.zero ? " at (" + Text(pos.x) + ", " + Text(pos.y) + ")" : "";
+			Console.WriteLine(new string(' ', depth * 2) + t.name + spriteName + at);
+		}
 		var playing = Engine.ActiveObjects().SelectMany(o => o.GetComponents<AudioSource>())
 			.Where(a => a.isPlaying).Select(a => a.clip.name + (a.loop ? " (loop)" : ""));
 		Console.WriteLine("bgm: " + string.Join(", ", playing));
@@ -89,15 +103,24 @@ static class Program
 		AudioSource.played.Clear();
 		Console.WriteLine("ads: Aid.showDialog " + Aid.dialogCount + ", IMobileSdkAdsUnityPlugin.show " + IMobileSdkAdsUnityPlugin.showCount);
 		Console.WriteLine("level: " + Application.loadedLevelName);
+		var uiRoot = GameObject.Find("UI Root").GetComponent<UIRoot>();
+		Console.WriteLine("screen: " + Screen.width + "x" + Screen.height + ", UI Root height: " + uiRoot.manualHeight);
 		Console.WriteLine("prefs: " + string.Join(", ", PlayerPrefs.All.Select(p => p.Key + "=" + p.Value)));
 	}
 
-	static void Print(Transform t, int depth)
+	// Unity 4 (Mono) の float と同じ 7 桁で
+	static string Text(float f) { return f.ToString("G7", CultureInfo.InvariantCulture); }
+
+	// show が並べる順の、表示中のオブジェクト
+	static IEnumerable<GameObject> Shown()
 	{
-		if (!t.gameObject.activeSelf) return;
-		var sprite = t.gameObject.GetComponents<UISprite>().FirstOrDefault();
-		string spriteName = sprite != null && sprite.spriteName != "" ? " [" + sprite.spriteName + "]" : "";
-		Console.WriteLine(new string(' ', depth * 2) + t.name + spriteName);
-		for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1);
+		return Engine.ActiveObjects().Where(o => o.transform.parent == null).SelectMany(o => Tree(o.transform));
+	}
+
+	static IEnumerable<GameObject> Tree(Transform t)
+	{
+		if (!t.gameObject.activeSelf) yield break;
+		yield return t.gameObject;
+		for (int i = 0; i < t.childCount; i++) foreach (var go in Tree(t.GetChild(i))) yield return go;
 	}
 }
