@@ -42,11 +42,11 @@ namespace UnityEngine
 				if (mb.started && mb.enabled && Live(mb)) CallLifecycle(mb, "Update");
 			}
 			foreach (var co in coroutines.ToArray()) {
-				if (!co.done && co.waitUntil <= Time.time + 1e-4f) Step(co);
+				if (!co.done && Due(co.waitUntil)) Step(co);
 			}
 			coroutines.RemoveAll(co => co.done);
 			foreach (var timer in timers.ToArray()) {
-				if (timer.Key <= Time.time + 1e-4f) {
+				if (Due(timer.Key)) {
 					timers.Remove(timer);
 					timer.Value();
 				}
@@ -56,7 +56,7 @@ namespace UnityEngine
 			}
 			Input.mouseDown = false;
 			foreach (var d in destroys.ToArray()) {
-				if (d.Key <= Time.time + 1e-4f) {
+				if (Due(d.Key)) {
 					destroys.Remove(d);
 					DestroyNow(d.Value);
 				}
@@ -69,6 +69,9 @@ namespace UnityEngine
 				if (levelLoaded != null) levelLoaded(level);
 			}
 		}
+
+		// 時刻 t が来たか（足し算の誤差は許す）
+		static bool Due(float t) { return t <= Time.time + 1e-4f; }
 
 		// 秒数分のフレームを進める
 		public static void Run(float seconds)
