@@ -45,7 +45,7 @@ static class Program
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	// 読み込んで、新しいシーンの Start まで進める
-	static void Load(string scene)
+	internal static void Load(string scene)
 	{
 		Application.LoadLevel(scene);
 		Engine.Frame();
@@ -53,7 +53,7 @@ static class Program
 	}
 
 	// GameButtonManager と同じ形でルートへ送る: 引数なし、整数、"N,TEXT" (string[])、その他は文字列
-	static void Send(string command)
+	internal static void Send(string command)
 	{
 		var root = GameObject.Find("UI Root");
 		string[] words = command.Split(new[] { ' ' }, 2);

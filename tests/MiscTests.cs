@@ -15,16 +15,16 @@ public class MiscTests
 	public void RoomHintStepsThroughItsPagesAndCloses()
 	{
 		Play.NewGame();
-		Play.Load("Room007");
+		Program.Load("Room007");
 		int ads = Aid.dialogCount;
-		Play.Send("callHint");
+		Program.Send("callHint");
 		var hint = Play.Find("Hint(Clone)");
 		var message = hint.transform.FindChild("Message").GetComponent<UISprite>();
 		Assert.Equal("Hint7_1", message.spriteName);
 		Assert.Same(Root().GetComponent<GameManager>().goStage7HintAtlas.GetComponent<UIAtlas>(), message.atlas);
 		Assert.Equal(ads + 1, Aid.dialogCount);
 
-		Play.Send("showSuperHint");
+		Program.Send("showSuperHint");
 		Assert.Equal("Hint7_2", message.spriteName);
 		Assert.False(hint.transform.FindChild("SuperHint").gameObject.activeSelf);
 		Assert.Equal(ads + 2, Aid.dialogCount);
@@ -33,13 +33,13 @@ public class MiscTests
 		Assert.Equal("Hint7_3", message.spriteName);
 		Assert.False(hint.transform.FindChild("Next").gameObject.activeSelf);
 		Assert.True(hint.transform.FindChild("Back").gameObject.activeSelf);
-		Play.Send("moveHintPage", "Minus");
+		Program.Send("moveHintPage Minus");
 		Assert.Equal("Hint7_2", message.spriteName);
 		Assert.True(hint.transform.FindChild("Next").gameObject.activeSelf);
 		Assert.False(hint.transform.FindChild("Back").gameObject.activeSelf);
 
 		AudioSource.played.Clear();
-		Play.Send("delHintObj");
+		Program.Send("delHintObj");
 		Assert.Null(Play.Find("Hint(Clone)"));
 		Assert.Equal(new[] { "asCancelSE" }, AudioSource.played);
 	}
@@ -49,7 +49,7 @@ public class MiscTests
 	public void NoHintWhileZoomed()
 	{
 		Play.NewGame();
-		Play.Load("Room002");
+		Program.Load("Room002");
 		int ads = Aid.dialogCount;
 		Play.Path("zoomStartClick 1,Desc; callHint");
 		Assert.Null(Play.Find("Hint(Clone)"));
@@ -65,12 +65,12 @@ public class MiscTests
 		Play.NewGame();
 		GameinfoScript.challengeStageNum = stage;
 		int shows = IMobileSdkAdsUnityPlugin.showCount;
-		Play.Load("HintScene");
+		Program.Load("HintScene");
 		Assert.Equal("hint0" + stage + "_A", Play.Sprite(shown));
 		Assert.Equal(stage < 6, Root().GetComponent<HintSceneController>().goMessage.activeSelf);
 		Assert.Equal(shows + 1, IMobileSdkAdsUnityPlugin.showCount);
 
-		Play.Send("changeMoreHint");
+		Program.Send("changeMoreHint");
 		Assert.Equal("hint0" + stage + "_B", Play.Sprite(shown));
 		Assert.Null(Play.Find("goMorehint"));
 		Assert.Null(Play.Find("goHintTitle"));
@@ -86,7 +86,7 @@ public class MiscTests
 		Play.NewGame();
 		PlayerPrefs.SetInt("Gallery1Flg", 1);
 		PlayerPrefs.SetInt("Gallery3Flg", 1);
-		Play.Load("GalleryScene");
+		Program.Load("GalleryScene");
 		var icons = Play.Find("goUIPanel").transform;
 		Assert.Equal(new[] { "Photo1(Clone)", "Photo1_Lock(Clone)", "Photo3(Clone)", "Photo1_Lock(Clone)" },
 			Enumerable.Range(0, icons.childCount).Select(i => icons.GetChild(i).name));
@@ -94,13 +94,13 @@ public class MiscTests
 		Assert.Equal(new Vector3(0, -168.83f, 0), icons.GetChild(2).localPosition);
 		Assert.Equal(new Vector3(190.6f, -168.83f, 0), icons.GetChild(3).localPosition);
 
-		Play.Send("galleryDetail", 1);
+		Program.Send("galleryDetail 1");
 		Assert.Equal("", SpriteOf(Play.Find("GalleryDetail(Clone)"), "Img"));
-		Play.Send("delGalleryDetailObj");
+		Program.Send("delGalleryDetailObj");
 		Assert.Null(Play.Find("GalleryDetail(Clone)"));
-		Play.Send("galleryDetail", 4);
+		Program.Send("galleryDetail 4");
 		Assert.Equal("GalleryD", SpriteOf(Play.Find("GalleryDetail(Clone)"), "Img"));
-		Play.Send("delGalleryDetailObj");
+		Program.Send("delGalleryDetailObj");
 		Assert.Null(Play.Find("GalleryDetail(Clone)"));
 	}
 
@@ -111,7 +111,7 @@ public class MiscTests
 		Play.NewGame();
 		PlayerPrefs.SetInt("photoGetNo2", 1);
 		PlayerPrefs.SetInt("photoGetNo5", 1);
-		Play.Load("GalleryScene");
+		Program.Load("GalleryScene");
 		Assert.Equal(new[] { "loc1", "loc3", "loc4" }, new[] { "loc1", "loc2", "loc3", "loc4", "loc5" }.Where(n => Play.Find(n) != null));
 
 		// シーンと同じく、写真は隠れていて TweenScale は 0 から 1 へ（止まっている）
@@ -125,14 +125,14 @@ public class MiscTests
 		tween.Reset();
 		photo.SetActive(false);
 
-		Play.Send("seePhoto", 3);
+		Program.Send("seePhoto 3");
 		Assert.True(photo.activeSelf);
 		Engine.Run(0.5f);
 		Assert.InRange(photo.transform.localScale.x, 0.3f, 0.7f);
 		Engine.Run(0.6f);
 		Assert.Equal(Vector3.one, photo.transform.localScale);
 
-		Play.Send("clearPhoto");
+		Program.Send("clearPhoto");
 		Assert.False(photo.activeSelf);
 		Assert.False(gallery.goPhoto1.activeSelf);
 		Assert.Equal(Vector3.zero, photo.transform.localScale);
@@ -148,8 +148,8 @@ public class MiscTests
 		Play.NewGame();
 		Screen.width = 640;
 		Screen.height = 1136;
-		Play.Load("Room007");
-		Play.Send("magicChoiceOn", magic);
+		Program.Load("Room007");
+		Program.Send("magicChoiceOn " + magic);
 		AudioSource.played.Clear();
 		Input.Tap(480, 240);
 		Engine.Frame();
@@ -176,7 +176,7 @@ public class MiscTests
 	public void TapWithoutMagicPlacesNothing()
 	{
 		Play.NewGame();
-		Play.Load("Room007");
+		Program.Load("Room007");
 		AudioSource.played.Clear();
 		Input.Tap(320, 480);
 		Engine.Frame();
@@ -189,22 +189,22 @@ public class MiscTests
 	public void AudioMngPlaysBgmEffectsAndLoops()
 	{
 		Play.NewGame();
-		Play.Load("TopScene");
+		Program.Load("TopScene");
 		var sources = Root().GetComponents<AudioSource>();
-		Play.Send("playBGM", "asTrueEndSE");
+		Program.Send("playBGM asTrueEndSE");
 		Assert.Equal(("asTrueEndSE", true, true), (sources[0].clip.name, sources[0].loop, sources[0].isPlaying));
-		Play.Send("playBGM", "asStageStartSE");
+		Program.Send("playBGM asStageStartSE");
 		Assert.Equal(("asStageStartSE", false, true), (sources[0].clip.name, sources[0].loop, sources[0].isPlaying));
-		Play.Send("playSE", "asItemGetSE");
+		Program.Send("playSE asItemGetSE");
 		Assert.Equal(new[] { "asItemGetSE" }, AudioSource.played);
 
-		Play.Send("playFire");
-		Play.Send("playBoiling");
+		Program.Send("playFire");
+		Program.Send("playBoiling");
 		var loops = Root().GetComponents<AudioSource>().Skip(2).ToArray();
 		Assert.Equal(new[] { "asFireSE", "asBoilingSE" }, loops.Select(a => a.clip.name));
 		Assert.True(loops.All(a => a.loop && a.isPlaying));
-		Play.Send("stopFire");
-		Play.Send("stopBoiling");
+		Program.Send("stopFire");
+		Program.Send("stopBoiling");
 		Assert.True(loops.All(a => !a.isPlaying));
 	}
 
@@ -216,7 +216,7 @@ public class MiscTests
 		Screen.width = 640;
 		Screen.height = 1136;
 		StartAppAgain();
-		Play.Load("TopScene");
+		Program.Load("TopScene");
 		var uiRoot = Root().GetComponent<UIRoot>();
 		Assert.Equal((UIRoot.Scaling.FixedSize, 1136), (uiRoot.scalingStyle, uiRoot.manualHeight));
 		Assert.False(JudgeDeviceController.getFlag4s());
@@ -229,7 +229,7 @@ public class MiscTests
 		Screen.width = 640;
 		Screen.height = 960;
 		StartAppAgain();
-		Play.Load("TopScene");
+		Program.Load("TopScene");
 		Assert.True(JudgeDeviceController.getFlag4s());
 		var go = Play.Find("Panel");
 		JudgeDeviceController.ObjectPositionSetting(go, new Vector3(10, 20, 0), new Vector3(0, 0, 90), new Vector3(2, 2, 1));

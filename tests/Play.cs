@@ -1,4 +1,4 @@
-// テストの補助: ホストと同じようにシーンを読み込み、ルートへボタンのメッセージを送る
+// テストの補助: ホスト (example/) の Load と send でシーンを読み込み、ルートへボタンのメッセージを送る
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -23,7 +23,7 @@ static class Play
 	{
 		NewGame();
 		GameinfoScript.challengeStageNum = room;
-		Load("Room00" + room);
+		Program.Load("Room00" + room);
 	}
 
 	// クリア後: ClearScene が読み込まれ、クリアした部屋が記録され、次のステージへ
@@ -32,22 +32,6 @@ static class Play
 		Assert.Equal("ClearScene", Application.loadedLevelName);
 		Assert.Equal(room, GameinfoScript.getClearStage());
 		Assert.Equal(room + 1, GameinfoScript.challengeStageNum);
-	}
-
-	public static void Load(string scene)
-	{
-		Application.LoadLevel(scene);
-		Engine.Frame();
-		Engine.Frame();
-	}
-
-	// ホストの send と同じ: "N,TEXT" は string[]、整数、その他は文字列
-	public static void Send(string method, object arg = null)
-	{
-		var root = GameObject.Find("UI Root");
-		if (arg == null) root.SendMessage(method);
-		else root.SendMessage(method, arg);
-		Engine.Frame();
 	}
 
 	// 1 行に ";" 区切りで host の send の行を並べた道筋を送る ("x3" で 3 回, "wait S")
@@ -61,12 +45,7 @@ static class Play
 			}
 			int times = 1;
 			if (words.Length > 2 && words[2].StartsWith("x")) times = int.Parse(words[2].Substring(1));
-			for (int i = 0; i < times; i++) {
-				if (words.Length == 1) Send(words[0]);
-				else if (words[1].Contains(",")) Send(words[0], words[1].Split(new[] { ',' }, 2));
-				else if (int.TryParse(words[1], out int n)) Send(words[0], n);
-				else Send(words[0], words[1]);
-			}
+			for (int i = 0; i < times; i++) Program.Send(string.Join(" ", words.Take(2)));
 		}
 	}
 

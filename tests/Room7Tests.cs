@@ -36,7 +36,7 @@ public class Room7Tests
 		Play.NewGame();
 		if (gallery4 == 1) PlayerPrefs.SetInt("Gallery4Flg", 1);
 		GameinfoScript.challengeStageNum = 7;
-		Play.Load("Room007");
+		Program.Load("Room007");
 	}
 
 	// どのエンディングのフラグが立ったか ("BadEnd" など) と、ClearScene への遷移

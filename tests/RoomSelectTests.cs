@@ -10,7 +10,7 @@ public class RoomSelectTests
 	{
 		Play.NewGame();
 		GameinfoScript.setClearStage(2);
-		Play.Load("RoomSelectScene");
+		Program.Load("RoomSelectScene");
 		var buttons = Engine.ActiveObjects().Where(o => o.name == "OpenButton(Clone)").Select(o => o.GetComponent<BtnRoomMoveController>()).ToList();
 		Assert.Equal(7, buttons.Count);
 		Assert.Equal(new[] { 1, 2, 3, 0, 0, 0, 0 }, buttons.Select(b => b.stageNum));

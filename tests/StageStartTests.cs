@@ -15,7 +15,7 @@ public class StageStartTests
 	public void OpeningThenBannerThenRoom1()
 	{
 		Play.NewGame();
-		Play.Load("ClearScene");
+		Program.Load("ClearScene");
 		var op = Play.Find("Opening(Clone)").GetComponent<OpEdController>();
 		Assert.Equal("asOpeningSE", Bgm());
 		// プレハブでは Next ボタンは隠れていて、メッセージのトゥイーンが上げきると出る
@@ -26,7 +26,7 @@ public class StageStartTests
 		Engine.Frame();
 		Assert.True(op.goButtonNext.activeSelf);
 
-		Play.Send("startStage1");
+		Program.Send("startStage1");
 		Assert.Null(Play.Find("Opening(Clone)"));
 		Assert.NotNull(Play.Find("StageStart(Clone)"));
 		Assert.Equal(1, PlayerPrefs.GetInt("opFlg"));
@@ -43,7 +43,7 @@ public class StageStartTests
 		Play.NewGame();
 		GameinfoScript.setClearStage(2);
 		GameinfoScript.challengeStageNum = 3;
-		Play.Load("ClearScene");
+		Program.Load("ClearScene");
 		Assert.Null(Play.Find("Opening(Clone)"));
 		Assert.Equal("StageStart_Title3", Play.Sprite("Title"));
 		Assert.Equal("asStageStartSE", Bgm());
@@ -51,7 +51,7 @@ public class StageStartTests
 
 		Play.Path("gameSceneMove 4; wait 1");
 		Assert.Equal("TopScene", Application.loadedLevelName);
-		Play.Load("ClearScene");
+		Program.Load("ClearScene");
 		Play.Path("gameSceneMove 2; wait 1");
 		Assert.Equal("Room002", Application.loadedLevelName);
 	}
@@ -62,7 +62,7 @@ public class StageStartTests
 	{
 		Play.NewGame();
 		GameinfoScript.challengeStageNum = 8;
-		Play.Load("ClearScene");
+		Program.Load("ClearScene");
 		Play.Path("gameSceneMove; wait 1");
 		Assert.Equal("Room007", Application.loadedLevelName);
 	}
@@ -74,7 +74,7 @@ public class StageStartTests
 		Play.NewGame();
 		GameinfoScript.challengeStageNum = 7;
 		GameinfoScript.bNomalEnd2Flg = true;
-		Play.Load("ClearScene");
+		Program.Load("ClearScene");
 		Assert.Null(Play.Find("StageStart(Clone)"));
 		Assert.Equal("Text_EndNormal2", Play.Sprite("goMessage"));
 		Assert.Equal("asNormalEndSE", Bgm());
@@ -83,7 +83,7 @@ public class StageStartTests
 		Engine.Frame();
 		Assert.Equal("TopScene", Application.loadedLevelName);
 		Assert.False(GameinfoScript.bBadEndFlg || GameinfoScript.bNomalEnd1Flg || GameinfoScript.bNomalEnd2Flg || GameinfoScript.bTrueEndFlg);
-		Play.Load("ClearScene");
+		Program.Load("ClearScene");
 		Assert.Equal("asOpeningSE", Bgm());
 	}
 }
