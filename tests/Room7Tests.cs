@@ -86,12 +86,16 @@ public class Room7Tests
 		AssertEnding("TrueEnd");
 	}
 
-	// バッドエンド: 小王子の攻撃 (7 秒) の間に倒さないと赤くなって ClearScene
+	// バッドエンド: 小王子の攻撃 (7 秒) の間に倒さないと赤くなって ClearScene。攻撃中のフラッシュは 1.2 秒ごとに替わる
 	[Fact]
 	public void BadEndWhenBossNotBeatenIn7Seconds()
 	{
 		Enter(0);
-		Play.Path(Start + Boss + "wait 6.5");
+		Play.Path(Start + Boss + "wait 0.5");
+		Assert.Equal("", Play.Sprite("Flash"));
+		Play.Path("wait 0.8");
+		Assert.Equal("stg7_bg7_flash2", Play.Sprite("Flash"));
+		Play.Path("wait 5.2");
 		Assert.Equal("Room007", Application.loadedLevelName);
 		Play.Path("wait 1.5");
 		AssertEnding("BadEnd");

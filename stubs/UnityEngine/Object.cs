@@ -54,6 +54,7 @@ namespace UnityEngine
 			components.Add(t);
 			if (inScene) Engine.objects.Add(this);
 		}
+		public GameObject(string name) : this(name, true) { }
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }

@@ -14,6 +14,7 @@ public class RenderFrontThanNGUI : MonoBehaviour {
 		var trs = transform;
 		for (int i = 0; i < trs.childCount; i++) {
 			var childObj = trs.GetChild(i).gameObject;
+			if (childObj.renderer == null) continue;
 			childObj.renderer.material.renderQueue = _RenderQueue;
 		}
 	}

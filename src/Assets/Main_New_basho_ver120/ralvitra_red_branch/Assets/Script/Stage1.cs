@@ -418,7 +418,7 @@ public class Stage1 : StageObj1 {
 				changeFace("Brother","Default");
 				break;
 			case 62:	// ブラザー２
-				fileName = "TextChara_stg1_Gold";
+				fileName = "TextChara_stg1_Brother";
 				endFlg = 1;
 				break;
 		}

@@ -64,17 +64,17 @@ public class Stage7 : StageObj7
 		if(bBossAttackFlg)
 		{
 			//時間を１秒毎に計測して指定秒数を超えたらボス振動
-			while(fBossFlahImgChangeTime <= 1.2f)
+			fBossFlahImgChangeTime += Time.deltaTime;
+			if(fBossFlahImgChangeTime > 1.2f)
 			{
-				fBossFlahImgChangeTime += Time.deltaTime;
-			}
-			fBossFlahImgChangeTime = 0;
-			spriteNo ++;
-			uisFlashObj.spriteName = "stg7_bg7_flash" + spriteNo;
-			if(spriteNo >= 2)
-			{
-				//値が規定値を超えたら０に
-				spriteNo = 0;
+				fBossFlahImgChangeTime = 0;
+				spriteNo ++;
+				uisFlashObj.spriteName = "stg7_bg7_flash" + spriteNo;
+				if(spriteNo >= 2)
+				{
+					//値が規定値を超えたら０に
+					spriteNo = 0;
+				}
 			}
 		}
 		
