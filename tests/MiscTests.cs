@@ -151,7 +151,7 @@ public class MiscTests
 		Program.Load("Room007");
 		Program.Send("magicChoiceOn " + magic);
 		// 描画を持たない子（まとめ用の空オブジェクト）があっても、ほかの子は前に描く
-		var stage = Play.Find("UI Root").GetComponent<GameManager>();
+		var stage = Root().GetComponent<GameManager>();
 		foreach (var prefab in new[] { stage.m_targetPrefabFire, stage.m_targetPrefabIce, stage.m_targetPrefabFlush }) {
 			new GameObject("Group").transform.parent = prefab.transform;
 		}
