@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// オープニング・エンディグ画面のてボタンプレハブ制御スクリプト
+// オープニング・エンディング画面のボタンプレハブ制御スクリプト
 public class OpEdController : MonoBehaviour {
 
 	// Variables ----------------------------------

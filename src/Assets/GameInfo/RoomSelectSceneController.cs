@@ -39,7 +39,7 @@ public class RoomSelectSceneController : MonoBehaviour {
 		// UIツリー内のY座標設定用初期化
 		float setPageViewPosY = 1;
 
-		// ボドタンを敷き詰める位置設定変数
+		// ボタンを敷き詰める位置設定変数
 		float setButtoenPosX = 1;
 
 		// 用意した間取りボタンプリハブ格納
@@ -70,7 +70,7 @@ public class RoomSelectSceneController : MonoBehaviour {
 
 				// UIPageView内のObjの親に設定するかどうか
 				switch(pageViewCount) {
-					// パターx１
+					// パターン１
 				case 1:
 					// 親に設定
 					_cpInstanceRoomObj.transform.parent = goUIPanel.transform;
@@ -94,8 +94,8 @@ public class RoomSelectSceneController : MonoBehaviour {
 				_cpInstanceRoomObj.transform.localPosition = new Vector3(setPanelPosX, setViewPosY, 0);
 				_cpInstanceRoomObj.transform.localScale = new Vector3 (1, 1, 1);
 			
-				// 配置したオブジェクトの配列座標表すげート配置
-				BtnRoomMoveController _cpButtonNun;
+				// 配置したオブジェクトの配列座標表すゲート配置
+				BtnRoomMoveController _cpBtnRoomMove;
 
 				if(buttonLockFlg == false) {
 					float setLockPosY;
@@ -112,8 +112,8 @@ public class RoomSelectSceneController : MonoBehaviour {
 					_cpInstanccButtonObj.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 				} else {
 					// 配置したオブジェクトの配列座標表すゲート配置用コンポーネント格納
-					_cpButtonNun = _cpInstanceRoomObj.GetComponent<BtnRoomMoveController>();
-					_cpButtonNun.stageNum = objCount;
+					_cpBtnRoomMove = _cpInstanceRoomObj.GetComponent<BtnRoomMoveController>();
+					_cpBtnRoomMove.stageNum = objCount;
 				}
 			// 次の配列用カウント
 			setPageViewPosY++;

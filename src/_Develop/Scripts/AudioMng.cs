@@ -61,7 +61,7 @@ public class AudioMng : MonoBehaviour {
 	void Awake(){
 		instance = this;
 
-	    // AudioSource式
+	    // AudioSource生成
 	    if(!BGMsource)BGMsource = gameObject.AddComponent<AudioSource>();
 	    if(!SEsource)SEsource = gameObject.AddComponent<AudioSource>();
 	}
@@ -80,7 +80,7 @@ public class AudioMng : MonoBehaviour {
 	{
 		//止め
 		stopSound();
-		//リープつく
+		//ループする
 		BGMsource.loop = true;
 		BGMsource.Stop();
 		switch (strSoundName)
@@ -102,27 +102,27 @@ public class AudioMng : MonoBehaviour {
 			break;
 			
 			
-			//バットてんど
+			//バッドエンド
 		case "asBadEndSE":BGMsource.clip = asBadEndSE;
 			break;
-			//ノ末端
+			//ノーマルエンド
 		case "asNormalEndSE":BGMsource.clip = asNormalEndSE;
 			break;
-			//トゥルー末端
+			//トゥルーエンド
 		case "asTrueEndSE":BGMsource.clip = asTrueEndSE;
 			break;
 			
-			//オープング
+			//オープニング
 		case "asOpeningSE":BGMsource.clip = asOpeningSE;
 			break;
-			// ステージマト
+			// ステージスタート
 		case "asStageStartSE":
 			BGMsource.loop = false;
 			BGMsource.clip = asStageStartSE;
 			break;
 		}
 		
-		//遊ぶ
+		//再生
 		BGMsource.Play();
 	}
 	
@@ -211,7 +211,7 @@ public class AudioMng : MonoBehaviour {
 			// アイス
 		case "asIceSE":SEsource.PlayOneShot(asIceSE);
 			break;
-			//カエルホイトな
+			//カエル
 		case "asFrogSE":SEsource.PlayOneShot(asFrogSE);
 			break;
 			//棚ロック

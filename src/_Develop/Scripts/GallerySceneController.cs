@@ -50,7 +50,7 @@ public class GallerySceneController : MonoBehaviour {
 			goLoadPrefab = (GameObject)Resources.Load("Prefabs/GalleryScene/Photo1",typeof(GameObject));
 			//取得プレファブを出力してGallery格納タグの子にする
 			goGalleryIcon1 = (GameObject)Instantiate(goLoadPrefab, transform.position, transform.rotation);
-			ajustInstantiateObj(goGalleryIcon1, goUIPanel, new Vector3(0,30,0), iconScale);
+			ajustInstantiateObj(goGalleryIcon1, goUIPanel, IconLock1Pos, iconScale);
 		}else{
 			//取得プレファブを出力してGallery格納タグの子にする
 			goGalleryLock1 = (GameObject)Instantiate(goLoadPrefabLock, transform.position, transform.rotation);

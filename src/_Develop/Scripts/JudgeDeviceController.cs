@@ -12,12 +12,12 @@ public class JudgeDeviceController : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		// デバイスタイプの判定
-		float iHeight = Screen.height;
-		float iWidth = Screen.width;
-		float i = (3f * iWidth) / 2f;
+		float fHeight = Screen.height;
+		float fWidth = Screen.width;
+		float fHeight3to2 = (3f * fWidth) / 2f;
 
 		// 縦横比 3:2
-		if (i == iHeight) {
+		if (fHeight3to2 == fHeight) {
 			flag4s = true;
 		}
 	}

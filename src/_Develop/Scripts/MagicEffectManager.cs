@@ -7,10 +7,10 @@ public class MagicEffectManager : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		GameObject go9 = gameObject.transform.FindChild("MagicLight").gameObject;
+		GameObject goMagicLight = gameObject.transform.FindChild("MagicLight").gameObject;
 
 		// エフェクト : くるくるまわる
-		iTween.RotateTo(go9,
+		iTween.RotateTo(goMagicLight,
 		                iTween.Hash("z", -700f, "time", 3f,  "looptype", iTween.LoopType.loop, "isLocal",true,
 		            "easeType", "linear")
 		);
