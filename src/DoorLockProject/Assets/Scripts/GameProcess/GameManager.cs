@@ -1986,8 +1986,8 @@ public class GameManager : MonoBehaviour {
 	// -----------------------------------------------------------------------
 	// アイテム選択をかける
 	// -----------------------------------------------------------------------
-	protected void chgItemChoiceBg(bool fActive, int itemNo) {
-		goItemChoiceBg.gameObject.SetActive(fActive);
+	protected void chgItemChoiceBg(bool bActive, int itemNo) {
+		goItemChoiceBg.gameObject.SetActive(bActive);
 	}
 
 	protected void ofItemIconChoiceOtherBg(int itemNo) {
@@ -2034,10 +2034,10 @@ public class GameManager : MonoBehaviour {
 	protected UISprite uisSerif;
 
 	protected void baseSerifProgress(string[] argumentArr) {
-		int forwardBack = int.Parse(argumentArr[0]);
+		int endFlg = int.Parse(argumentArr[0]);
 		
 		// 会話の終了処理
-		if (forwardBack == 1) {
+		if (endFlg == 1) {
 			goTalkPerson.SetActive(false);
 			if (GameinfoScript.challengeStageNum == 1 && !bFirstHelpFlg) {
 				// ここでヘルプ
