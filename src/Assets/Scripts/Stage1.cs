@@ -1,16 +1,9 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class Stage1 : StageObj1 {
 
 	private string fileName;
 	private int endFlg = 0;
-
-	static Dictionary<string,int> dictionary1;
-
-	static Dictionary<string,int> dictionary2;
-
-	static Dictionary<string,int> dictionary3;
 
 	// Use this for initialization
 	void Awake () {
@@ -37,7 +30,7 @@ public class Stage1 : StageObj1 {
 		// 条件が 小項目ボタン1のタブである かつ 持っていないアイテムがある こと
 		if(paramViewNumber == 2 && !item1GetFlg){	// 小項目ボタン１
 			destroyArrow();		// 矢印の削除
-			loadArrow(new Vector3(-220f,-75f,0f));		// 矢印（클릭を促すを表示する）	
+			loadArrow(new Vector3(-220f,-75f,0f));		// 矢印（クリックを促すを表示する）	
 		}else if(paramViewNumber == 3){	// 小項目ボタン２
 			arrowOnOff(false);	// 矢印のon off
 			// Itemをめくったら消す(開く)
@@ -128,7 +121,7 @@ public class Stage1 : StageObj1 {
 			}
 			setFotterButtonForZoom("Armor", 1);
 		}else if(itemType == "Item3"){
-			string[] argumentArr = new string[2]{1.ToString(), "Trunk"};
+			string[] argumentArr = new string[2]{"1", "Trunk"};
 			zoomStartClick(argumentArr);
 		}
 		AudioMng.instance.playSE( "asItemGetSE" );
@@ -151,7 +144,7 @@ public class Stage1 : StageObj1 {
 				if(item1GetFlg){
 					goStick.SetActive(false);
 				}else{
-					loadArrow(new Vector3(-90f,160f,0f));		// 矢印（클릭を促すを表示する）	
+					loadArrow(new Vector3(-90f,160f,0f));		// 矢印（クリックを促すを表示する）	
 				}
 				break;
 			case "ArmorLarge" :	
@@ -200,7 +193,7 @@ public class Stage1 : StageObj1 {
 				goZmArmor.SetActive(false);
 				if(!item1GetFlg){
 					destroyArrow();
-					loadArrow(new Vector3(-220f,-75f,0f));		// 矢印（클릭を促すを表示する）					
+					loadArrow(new Vector3(-220f,-75f,0f));		// 矢印（クリックを促すを表示する）					
 				}
 				if(goSerif){
 					goSerif.SetActive(false);
@@ -209,7 +202,7 @@ public class Stage1 : StageObj1 {
 			case "Item1" :
 				if(!item1GetFlg){
 					destroyArrow();
-					loadArrow(new Vector3(-55f,160f,0f));		// 矢印（클릭を促すを表示する）
+					loadArrow(new Vector3(-55f,160f,0f));		// 矢印（クリックを促すを表示する）
 					setFotterButtonForZoom("Armor", 1);
 				}
 				break;
@@ -301,7 +294,7 @@ public class Stage1 : StageObj1 {
 				break;
 			case 13:	// アカちゃん3
 				if(!item1GetFlg){
-					loadArrow(new Vector3(245f,-295f,0f));		// 矢印（클릭を促すを表示する）
+					loadArrow(new Vector3(245f,-295f,0f));		// 矢印（クリックを促すを表示する）
 				}
 				fileName = "TextChara_stg1_Red2";
 				endFlg = 1;
@@ -385,7 +378,7 @@ public class Stage1 : StageObj1 {
 					Destroy(goSerif);
 					goSerif = null;
 					fileName = "TextChara_stg1_Purple2";
-					string[] argumentArr = new string[2]{1.ToString(), "Item2"};
+					string[] argumentArr = new string[2]{"1", "Item2"};
 					zoomStartClick(argumentArr);
 					goSerifFotter.SetActive(false);
 					goFooter.SetActive(true);
@@ -464,8 +457,7 @@ public class Stage1 : StageObj1 {
 
 	// 本棚Zoom
 	private void libraryShelfClick(string actType){
-		bool optionArg = true;
-		baseLibraryShelfClick(actType ,optionArg);
+		baseLibraryShelfClick(actType ,true);
 		if(actType == "Close"){
 			if(goGalleryItem){
 				goGalleryItem.SetActive(false);

@@ -99,7 +99,7 @@ public class Stage3 : StageObj3 {
 			bFlog1GetFlg = true;
 			uisFlog1.spriteName = "stg3_bg3ZmTank_Frog01";
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog1.enabled = false;
+			bcFlog1.enabled = false;
 			break;
 		case 2:
 			if(bFlog2GetFlg == true){return;}		// 既に獲得していたら処理を抜ける
@@ -107,7 +107,7 @@ public class Stage3 : StageObj3 {
 			ajustInstantiateObj(goFlog2 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			bFlog2GetFlg = true;
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog2.enabled = false;
+			bcFlog2.enabled = false;
 			break;
 		case 3:
 			if(bFlog3GetFlg == true){return;}		// 既に獲得していたら処理を抜ける
@@ -116,14 +116,14 @@ public class Stage3 : StageObj3 {
 			ajustInstantiateObj(goFlog3 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			bFlog3GetFlg = true;
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog3.enabled = false;
+			bcFlog3.enabled = false;
 			break;
 		case 4:
 			if(bFlog4GetFlg == true){return;}		// 既に獲得していたら処理を抜ける
 			uisFlog4.spriteName =  "stg3_bg3ZmTank_Frog04";
 			ajustInstantiateObj(goFlog4 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog4.enabled = false;
+			bcFlog4.enabled = false;
 			break;
 		case 5:
 			if(bFlog5GetFlg == true || bFlog5OKFlg == false){return;}		// 既に獲得していたら処理を抜ける
@@ -131,7 +131,7 @@ public class Stage3 : StageObj3 {
 			ajustInstantiateObj(goFlog5 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			bFlog5GetFlg = true;
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog5.enabled = false;
+			bcFlog5.enabled = false;
 			break;
 		case 6:
 			if(bFlog6GetFlg == true){return;}		// 既に獲得していたら処理を抜ける
@@ -139,7 +139,7 @@ public class Stage3 : StageObj3 {
 			ajustInstantiateObj(goFlog6 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			bFlog6GetFlg = true;
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog6.enabled = false;
+			bcFlog6.enabled = false;
 			break;
 		case 7:
 			if(bFlog7GetFlg == true){return;}		// 既に獲得していたら処理を抜ける
@@ -147,7 +147,7 @@ public class Stage3 : StageObj3 {
 			ajustInstantiateObj(goFlog7 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			bFlog7GetFlg = true;
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog7.enabled = false;
+			bcFlog7.enabled = false;
 			break;
 		case 8:
 			if(bFlog8GetFlg == true){return;}		// 既に獲得していたら処理を抜ける
@@ -155,7 +155,7 @@ public class Stage3 : StageObj3 {
 			ajustInstantiateObj(goFlog8 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			bFlog8GetFlg = true;
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog8.enabled = false;
+			bcFlog8.enabled = false;
 			break;
 		case 9:
 			if(bFlog9GetFlg == true){return;}		// 既に獲得していたら処理を抜ける
@@ -163,7 +163,7 @@ public class Stage3 : StageObj3 {
 			ajustInstantiateObj(goFlog9 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			bFlog9GetFlg = true;
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog9.enabled = false;
+			bcFlog9.enabled = false;
 			break;
 		case 10:
 			if(bFlog10GetFlg == true){return;}		// 既に獲得していたら処理を抜ける
@@ -171,7 +171,7 @@ public class Stage3 : StageObj3 {
 			ajustInstantiateObj(goFlog10 , goZmAquarium , new Vector3(0f, 0f, 0f));
 			bFlog10GetFlg = true;
 			iGetFlogNum = iGetFlogNum + 1;
-			gbmFlog10.enabled = false;
+			bcFlog10.enabled = false;
 			goZoomBg.SetActive(false);
 			break;
 		}
@@ -196,7 +196,7 @@ public class Stage3 : StageObj3 {
 				goFlog1 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog1 , goPanelView1 , new Vector3(0f, 0f, 0f));
 				uisFlog1 = goFlog1.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog1 = goFlog1.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog1 = goFlog1.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog1.SetActive(true);
 			}
@@ -207,7 +207,7 @@ public class Stage3 : StageObj3 {
 				goFlog2 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog2 , goPanelView3 , new Vector3(0f, 0f, 0f));
 				uisFlog2 = goFlog2.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog2 = goFlog2.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog2 = goFlog2.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog2.SetActive(true);
 			}
@@ -218,7 +218,7 @@ public class Stage3 : StageObj3 {
 				goFlog3 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog3 , goPanelView3 , new Vector3(0f, 0f, 0f));
 				uisFlog3 = goFlog3.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog3 = goFlog3.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog3 = goFlog3.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog3.SetActive(true);
 			}
@@ -231,7 +231,7 @@ public class Stage3 : StageObj3 {
 				goFlog4 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog4 , goZmAquarium , new Vector3(0f, 0f, 0f));
 				uisFlog4 = goFlog4.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog4 = goFlog4.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog4 = goFlog4.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog4.SetActive(true);
 			}
@@ -242,7 +242,7 @@ public class Stage3 : StageObj3 {
 				goFlog5 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog5 , goZmFirePlace , new Vector3(0f, 0f, 0f));
 				uisFlog5 = goFlog5.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog5 = goFlog5.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog5 = goFlog5.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog5.SetActive(true);
 			}
@@ -253,7 +253,7 @@ public class Stage3 : StageObj3 {
 				goFlog6 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog6 , goPanelView4 , new Vector3(0f, 0f, 0f));
 				uisFlog6 = goFlog6.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog6 = goFlog6.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog6 = goFlog6.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog6.SetActive(true);
 			}
@@ -264,7 +264,7 @@ public class Stage3 : StageObj3 {
 				goFlog7 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog7 , goPanelView6 , new Vector3(0f, 0f, 0f));
 				uisFlog7 = goFlog7.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog7 = goFlog7.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog7 = goFlog7.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog7.SetActive(true);
 			}
@@ -275,7 +275,7 @@ public class Stage3 : StageObj3 {
 				goFlog8 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog8 , goPanelView5 , new Vector3(0f, 0f, 0f));
 				uisFlog8 = goFlog8.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog8 = goFlog8.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog8 = goFlog8.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog8.SetActive(true);
 			}
@@ -286,7 +286,7 @@ public class Stage3 : StageObj3 {
 				goFlog9 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog9 , goPanelView2 , new Vector3(0f, 0f, 0f));
 				uisFlog9 = goFlog9.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog9 = goFlog9.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog9 = goFlog9.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog9.SetActive(true);
 			}
@@ -297,7 +297,7 @@ public class Stage3 : StageObj3 {
 				goFlog10 = Instantiate( goZmLoad , transform.position , transform.rotation) as GameObject;	
 				ajustInstantiateObj(goFlog10 , goZmUnOpenDoor , new Vector3(0f, 0f, 0f));
 				uisFlog10 = goFlog10.GetComponent("UISprite") as UISprite;				// spriteNameの変更のためのインスタンス生成
-				gbmFlog10 = goFlog10.GetComponent("BoxCollider") as BoxCollider;
+				bcFlog10 = goFlog10.GetComponent("BoxCollider") as BoxCollider;
 			}else{											// 既に配置されていれば表示させるだけ
 				goFlog10.SetActive(true);
 			}
@@ -471,8 +471,8 @@ public class Stage3 : StageObj3 {
 			break;
 		case "Book":	// なぜかそのままだと戻らない
 			goZmBook.SetActive(false);
-			string[] tmp00 = {"1" , "Desc"};
-			zoomStartClick(tmp00);
+			string[] zoomArgumentArr = {"1" , "Desc"};
+			zoomStartClick(zoomArgumentArr);
 			break;
 		}
 		
@@ -616,8 +616,8 @@ public class Stage3 : StageObj3 {
 			endFlg = 1;
 			break;
 		}
-		string[] Args = {endFlg.ToString() , fileName};
-		baseSerifProgress(Args);
+		string[] argumentArr = {endFlg.ToString() , fileName};
+		baseSerifProgress(argumentArr);
 		if(serifNo == 62 && bFlog4GetFlg == false){
 			bFlog4GetFlg = true;
 			callSerif("TextItem_stg3Frog" , "SerifItem");					// セリフを表示

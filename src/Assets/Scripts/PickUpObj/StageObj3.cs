@@ -26,16 +26,16 @@ public class StageObj3 : GameManager
   protected UISprite uisFlog9;
   protected UISprite uisFlog10;
   // カエルボックスコライダー
-  protected BoxCollider gbmFlog1;
-  protected BoxCollider gbmFlog2;
-  protected BoxCollider gbmFlog3;
-  protected BoxCollider gbmFlog4;
-  protected BoxCollider gbmFlog5;
-  protected BoxCollider gbmFlog6;
-  protected BoxCollider gbmFlog7;
-  protected BoxCollider gbmFlog8;
-  protected BoxCollider gbmFlog9;
-  protected BoxCollider gbmFlog10;
+  protected BoxCollider bcFlog1;
+  protected BoxCollider bcFlog2;
+  protected BoxCollider bcFlog3;
+  protected BoxCollider bcFlog4;
+  protected BoxCollider bcFlog5;
+  protected BoxCollider bcFlog6;
+  protected BoxCollider bcFlog7;
+  protected BoxCollider bcFlog8;
+  protected BoxCollider bcFlog9;
+  protected BoxCollider bcFlog10;
 
   // カエルゲットフラグ
   protected bool bFlog1GetFlg = false;

@@ -255,19 +255,19 @@ public class Stage2 : StageObj2 {
 	/// </summary>
 	void zoomStartClick(string[] argumentArr)
 	{
-		int zoomType = int.Parse(argumentArr[0]);
-		string itemName = argumentArr[1];
+		int itemNo = int.Parse(argumentArr[0]);
+		string zoomType = argumentArr[1];
 		
-		if(bTutorialFlg && itemName != "Candlestick")
+		if(bTutorialFlg && zoomType != "Candlestick")
 		{
 			return;
 		}
 		
 		zmObjAllNoneActive();
 
-		baseZoomStartClick(itemName, zoomType);
+		baseZoomStartClick(zoomType, itemNo);
 
-		switch(itemName)
+		switch(zoomType)
 		{
 			case "Armor":
 				goStick.SetActive(false);
@@ -427,14 +427,14 @@ public class Stage2 : StageObj2 {
 	/// </summary>
 	void zoomEndClick(string[] argumentArr)
 	{
-		int zoomType = int.Parse(argumentArr[0]);
-		string itemName = argumentArr[1];
+		int itemNo = int.Parse(argumentArr[0]);
+		string zoomType = argumentArr[1];
 		
-		baseZoomEndClick(itemName, zoomType);
+		baseZoomEndClick(zoomType, itemNo);
 
 		bItem3ZoomFlg = false;
 
-		switch(itemName)
+		switch(zoomType)
 		{
 			case "Armor":
 				goPanelView2.SetActive(true);
@@ -804,9 +804,7 @@ public class Stage2 : StageObj2 {
 	/// </summary>
 	void libraryShelfClick(string actType)
 	{
-		bool libraryShelfRigidFlg = false;
-
-		baseLibraryShelfClick(actType, libraryShelfRigidFlg);
+		baseLibraryShelfClick(actType, false);
 		
 		return;
 	}
