@@ -18,10 +18,10 @@ public class Room7Tests
 	// 鎧の星皿と球の色 (54123) で階段が出る
 	const string Armor = "footerViewChangeClick 2; zoomStartClick 1,Armor; zoomStartClick 1,ArmorLarge; itemChoiceOn 1,Item5; plateClick;"
 		+ "sphereClick 1 x4; sphereClick 2 x2; sphereClick 3 x3; sphereClick 4 x3; sphereClick 5 x3; wait 3.5;";
-	// 階段から BOSS の部屋へ、小王子が攻撃を始める
+	// 階段から BOSS の部屋へ、校長が攻撃を始める
 	const string BossRoom = "moveBossRoom; wait 2.5; serifProgress 2001; serifProgress 2002; serifProgress 2003;";
 	const string Boss = Armor + BossRoom;
-	// 結晶で小王子を倒す
+	// 結晶で校長を倒す
 	const string Win = "itemChoiceOn 2,Item3; kotyoClick; wait 8; serifProgress 4001;";
 	// Gallery4Flg の道: 結晶の映像、紋章の扉から隠し部屋、兄との会話の終わり (4028) でカウントダウン開始
 	const string Hidden = "serifProgress 4002; serifProgress 4004; serifProgress 4005; serifProgress 4006; serifProgress 4007; serifProgress 4008;"
@@ -49,7 +49,7 @@ public class Room7Tests
 		Assert.Equal(ending == "BadEnd", GameinfoScript.bBadEndFlg);
 	}
 
-	// 部屋７のクリア (通常エンド１): 小王子を倒すとクリアが記録され、扉を開けると ClearScene
+	// 部屋７のクリア (通常エンド１): 校長を倒すとクリアが記録され、扉を開けると ClearScene
 	[Fact]
 	public void NormalEnd1ClearsRoom7()
 	{
@@ -86,7 +86,7 @@ public class Room7Tests
 		AssertEnding("TrueEnd");
 	}
 
-	// バッドエンド: 小王子の攻撃 (7 秒) の間に倒さないと赤くなって ClearScene。攻撃中のフラッシュは 1.2 秒ごとに替わる
+	// バッドエンド: 校長の攻撃 (7 秒) の間に倒さないと赤くなって ClearScene。攻撃中のフラッシュは 1.2 秒ごとに替わる
 	[Fact]
 	public void BadEndWhenBossNotBeatenIn7Seconds()
 	{

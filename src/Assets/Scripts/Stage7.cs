@@ -1381,8 +1381,7 @@ public class Stage7 : StageObj7
 		
 		string[] argumentArr;
 		
-		string endFlgStr = endFlg.ToString();
-		argumentArr = new string[]{endFlgStr,fileName};		
+		argumentArr = new string[]{endFlg.ToString(),fileName};		
 		baseSerifProgress(argumentArr);
 		
 		//会話終了時にフッターボタンを変更
@@ -1973,7 +1972,7 @@ public class Stage7 : StageObj7
 
 			bStarSetFlg = true;
 			
-			bcZmPlate = goZmPlate.GetComponent<BoxCollider>() as BoxCollider;
+			bcZmPlate = goZmPlate.GetComponent<BoxCollider>();
 			bcZmPlate.enabled = false;
 		}
 	}

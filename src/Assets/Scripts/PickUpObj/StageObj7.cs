@@ -122,37 +122,37 @@ public class StageObj7 : GameManager
 	// 黒幕君
 	protected GameObject goBlackBg;
 
-  // 小王子攻撃
+  // 校長攻撃
   protected GameObject goKotyouAttack;
   protected iTween itKotyouAttack;
 
-  // 小王子攻撃flash画像
+  // 校長攻撃flash画像
   protected GameObject goFlashObj;
   protected UISprite   uisFlashObj;
 
-  // 小王子攻撃スピード
+  // 校長攻撃スピード
   protected float fAttackTime = 0f;
 
-  // 小王子撃破フラグ
+  // 校長撃破フラグ
   protected bool bDefaetBossFlg = false;
 
-  // 小王子背景赤
+  // 校長背景赤
   protected GameObject goBackRed;
   protected UISprite   uisBackRed;
 
-  // 小王子背景白
+  // 校長背景白
   protected GameObject goBackWhite;
 
-  // 小王子戦突入フラグ
+  // 校長戦突入フラグ
   protected bool bBossFlg = false;
 
-  // 小王子戦攻撃
+  // 校長戦攻撃
   protected bool bBossAttackFlg = false;
 
-  // 小王子戦攻撃変更スピード
+  // 校長戦攻撃変更スピード
   protected float fBossFlahImgChangeTime;
 
-  // 小王子戦攻撃フック
+  // 校長戦フラッシュ中フラグ
   protected bool bFlashFlg = false;
 
   // 主人公勝利前動作フラグ
@@ -234,7 +234,7 @@ public class StageObj7 : GameManager
   // オブジェ殲滅ダミーコライダー
   protected GameObject goDummyCollider;
 
-  // 動作角步数
+  // 階段、カウントダウン
   protected GameObject goStep;
   protected GameObject goCountDown;
 
