@@ -748,8 +748,7 @@ public class Stage6 : StageObj6
 		}
 
 		//会話進捗共通メソッド
-		string progressStr = endFlg.ToString();
-		string[] argumentArr = new string[2] {progressStr, fileName};
+		string[] argumentArr = new string[2] {endFlg.ToString(), fileName};
 		baseSerifProgress(argumentArr);
 
 		if(serifNo == 32 && bCmopFlg) {

@@ -147,11 +147,11 @@ public class Stage5 : StageObj5
 
 	private void zoomStartClick(string[] argumentArr)
 	{
-		int num = int.Parse(argumentArr[0]);
-		string text = argumentArr[1];
+		int itemNo = int.Parse(argumentArr[0]);
+		string zoomType = argumentArr[1];
 		this.zmObjAllNoneActive();
-		base.baseZoomStartClick(text, num);
-		switch (text)
+		base.baseZoomStartClick(zoomType, itemNo);
+		switch (zoomType)
 		{
 		case "Armor":
 			base.goStick.SetActive(false);
@@ -195,7 +195,7 @@ public class Stage5 : StageObj5
 		case "Cat":
 		case "Mouse":
 			base.goZmPaper.SetActive(true);
-			base.uisZmPaper.spriteName = "stg5_bg" + base.panelViewNumber + "_ZmMemo" + text;
+			base.uisZmPaper.spriteName = "stg5_bg" + base.panelViewNumber + "_ZmMemo" + zoomType;
 			this.callZmBg();
 			break;
 		case "Frog":
@@ -203,11 +203,11 @@ public class Stage5 : StageObj5
 			base.goZmPaper.SetActive(true);
 			if (base.bFrogFireFlg)
 			{
-				base.uisZmPaper.spriteName = "stg5_bg" + base.panelViewNumber + "_ZmMemo" + text + "2";
+				base.uisZmPaper.spriteName = "stg5_bg" + base.panelViewNumber + "_ZmMemo" + zoomType + "2";
 			}
 			else
 			{
-				base.uisZmPaper.spriteName = "stg5_bg" + base.panelViewNumber + "_ZmMemo" + text + "1";
+				base.uisZmPaper.spriteName = "stg5_bg" + base.panelViewNumber + "_ZmMemo" + zoomType + "1";
 			}
 			this.callZmBg();
 			break;
@@ -285,11 +285,11 @@ public class Stage5 : StageObj5
 
 	private void zoomEndClick(string[] argumentArr)
 	{
-		int num = int.Parse(argumentArr[0]);
-		string text = argumentArr[1];
-		base.baseZoomEndClick(text, num);
+		int itemNo = int.Parse(argumentArr[0]);
+		string zoomType = argumentArr[1];
+		base.baseZoomEndClick(zoomType, itemNo);
 		base.bFrogZoomFlg = false;
-		switch (text)
+		switch (zoomType)
 		{
 		case "Item1":
 			if (!base.item1GetFlg)
@@ -338,7 +338,7 @@ public class Stage5 : StageObj5
 		case "Armor":
 			base.goPanelView2.SetActive(true);
 			base.goZmArmor.SetActive(false);
-			if ((bool)base.goSerif)
+			if (base.goSerif)
 			{
 				base.goSerif.SetActive(false);
 			}
@@ -349,7 +349,7 @@ public class Stage5 : StageObj5
 		case "Frog":
 		case "Mouse":
 			base.goZmPaper.SetActive(false);
-			if (text == "Snake")
+			if (zoomType == "Snake")
 			{
 				string[] argumentArr2 = new string[2]
 				{
@@ -372,15 +372,15 @@ public class Stage5 : StageObj5
 	private void zmObjAllNoneActive()
 	{
 		base.baseZmObjAllNoneActive();
-		if ((bool)base.goZmTenbin)
+		if (base.goZmTenbin)
 		{
 			base.goZmTenbin.SetActive(false);
 		}
-		if ((bool)base.goZmPaper)
+		if (base.goZmPaper)
 		{
 			base.goZmPaper.SetActive(false);
 		}
-		if ((bool)base.goZmBoxSt5)
+		if (base.goZmBoxSt5)
 		{
 			base.goZmBoxSt5.SetActive(false);
 		}
@@ -548,8 +548,7 @@ public class Stage5 : StageObj5
 			base.StartCoroutine("stageClear", 3);
 			return;
 		}
-		string text = this.endFlg.ToString();
-		string[] argumentArr = new string[2] { text, this.fileName };
+		string[] argumentArr = new string[2] { this.endFlg.ToString(), this.fileName };
 		base.baseSerifProgress(argumentArr);
 		if (serifNo == 104)
 		{
@@ -582,19 +581,19 @@ public class Stage5 : StageObj5
 		{
 			if (actType == "Close")
 			{
-				if ((bool)base.goYellowStone)
+				if (base.goYellowStone)
 				{
 					base.goYellowStone.SetActive(false);
 				}
-				if ((bool)base.goRedStone)
+				if (base.goRedStone)
 				{
 					base.goRedStone.SetActive(false);
 				}
-				if ((bool)base.goGreenStone)
+				if (base.goGreenStone)
 				{
 					base.goGreenStone.SetActive(false);
 				}
-				if ((bool)base.goBlueStone)
+				if (base.goBlueStone)
 				{
 					base.goBlueStone.SetActive(false);
 				}
@@ -678,7 +677,7 @@ public class Stage5 : StageObj5
 				base.goGalleryItem.SetActive(true);
 			}
 		}
-		else if (actType == "Close" && (bool)base.goGalleryItem)
+		else if (actType == "Close" && base.goGalleryItem)
 		{
 			base.goGalleryItem.SetActive(false);
 		}
@@ -715,10 +714,10 @@ public class Stage5 : StageObj5
 
 	private void itemGetTenbin(string[] argumentArr)
 	{
-		int num = int.Parse(argumentArr[0]);
-		string text = argumentArr[1];
-		base.SubTenbinItemTake(num);
-		switch (text)
+		int saraNo = int.Parse(argumentArr[0]);
+		string itemType = argumentArr[1];
+		base.SubTenbinItemTake(saraNo);
+		switch (itemType)
 		{
 		case "Item1":
 			base.item1IconObj.SetActive(true);
@@ -818,23 +817,23 @@ public class Stage5 : StageObj5
 
 	private string changeSpriteName(int colorNo)
 	{
-		string text = "stg5_bg3_ZmBox";
+		string res = "stg5_bg3_ZmBox";
 		switch (colorNo)
 		{
 		case 1:
-			text += "Red";
+			res += "Red";
 			break;
 		case 2:
-			text += "Blue";
+			res += "Blue";
 			break;
 		case 3:
-			text += "RedYellow";
+			res += "RedYellow";
 			break;
 		case 4:
-			text += "Green";
+			res += "Green";
 			break;
 		}
-		return text;
+		return res;
 	}
 
 	private IEnumerator snowClick()

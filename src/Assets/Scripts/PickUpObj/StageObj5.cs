@@ -177,7 +177,7 @@ public class StageObj5 : GameManager
 
         if (SetItemL == string.Empty) {
 
-          inSaraWeightL = StfiveItemNo(ref SetItemL, ref gbmStoneL, ref uisStoneL);
+          inSaraWeightL = SubTenbinItemSet(ref SetItemL, ref gbmStoneL, ref uisStoneL);
 
           if (inSaraWeightL == 0) { break; }
 
@@ -197,7 +197,7 @@ public class StageObj5 : GameManager
 
         if (SetItemR == string.Empty) {
 
-          inSaraWeightR = StfiveItemNo(ref SetItemR, ref gbmStoneR, ref uisStoneR);
+          inSaraWeightR = SubTenbinItemSet(ref SetItemR, ref gbmStoneR, ref uisStoneR);
 
           if (inSaraWeightR == 0) { break; }
 
@@ -249,7 +249,7 @@ public class StageObj5 : GameManager
           iTween.MoveTo(goTenbinSaraL, iTween.Hash("x", VecSaraPosL[Type].x, "y", VecSaraPosL[Type].y, "time", AnimeiTime - AnimeTimeCount, "islocal", true));
           iTween.MoveTo(goTenbinSaraR, iTween.Hash("x", VecSaraPosR[Type].x, "y", VecSaraPosR[Type].y, "time", AnimeiTime - AnimeTimeCount, "islocal", true));
 
-          //　二つめの場合', 逆回転を止めて、同じ要領で回転をさせたい
+          //　二つめの場合、逆回転を止めて、同じ要領で回転をさせたい
         } else if (Type == 2) {
           iTween.RotateTo(goTenbinHari, iTween.Hash("z", VecHariRot[Type].z, "time", AnimeiTime + AnimeTimeCount, "islocal", true));
           iTween.MoveTo(goTenbinHari, iTween.Hash("x", VecHariRot[Type].x, "y", VecHariRot[Type].y, "time", AnimeiTime, "islocal", true));
@@ -287,7 +287,7 @@ public class StageObj5 : GameManager
     AnimeFlg = !AnimeFlg;
   }
 
-  private int StfiveItemNo(ref string SetItem, ref GameButtonManager gbmStone, ref UISprite uisStone){
+  private int SubTenbinItemSet(ref string SetItem, ref GameButtonManager gbmStone, ref UISprite uisStone){
     
     if (bItem1ChoiceFlg) {
       SetItem = "Item1"; gbmStone.strArgument = "Item1"; uisStone.spriteName = "stg5_bg3_ZmTenbinStoneYellow"; 
