@@ -46,7 +46,11 @@ public class Rooms456Tests
 			+ "footerViewChangeClick 2; zoomStartClick 1,UnOpenDoor; kumonosuClick; zoomStartClick 1,Item1; itemGet Item1; zoomEndClick 1,UnOpenDoor;"
 			+ "footerViewChangeClick 1; footerViewChangeClick 6; cushionClick Up; zoomStartClick 1,Item2; itemGet Item2;"
 			+ "footerViewChangeClick 5; zoomStartClick 1,Wood; beetleAnimation; wait 4; zoomStartClick 1,Item4; itemGet Item4;"
-			+ "itemChoiceOn 1,Item1; leaveClick; wait 2; zoomStartClick 1,Item1; itemGet Item1; zoomEndClick 1,Wood;"
+			+ "itemChoiceOn 1,Item1; leaveClick; wait 2;"
+			// 葉に置いた茶色の蛙は、開かずの扉をもう一度見ても木の拡大に戻らない
+			+ "zoomEndClick 1,Wood; footerViewChangeClick 2; zoomStartClick 1,UnOpenDoor; zoomEndClick 1,UnOpenDoor; footerViewChangeClick 5; zoomStartClick 1,Wood");
+		Assert.Null(Play.Find("FlogBrown(Clone)"));
+		Play.Path("zoomStartClick 1,Item1; itemGet Item1; zoomEndClick 1,Wood;"
 			+ "footerViewChangeClick 4; zoomStartClick 1,LibraryShelf; zoomStartClick 1,BookAnotherColor; bookAnotherColorClick; zoomStartClick 1,Item5; itemGet Item5;"
 			+ "itemChoiceOn 4,Item5; zoomStartClick 4,Item5; baseMagicChoiceOn 2; haneClick; zoomEndClick 4,Item5;"
 			+ "footerViewChangeClick 3; zoomStartClick 1,Desc; zoomStartClick 1,Item3; itemGet Item3;"

@@ -326,7 +326,7 @@ public class Stage6 : StageObj6
                     goKumonosu.gameObject.SetActive(true);
                 }
             }
-            if (!item1GetFlg)
+            if (!item1GetFlg && !bFlogChangeFlg)
             {
                 if (!goFlogBrown)
                 {

@@ -245,7 +245,7 @@ public class AudioMng : MonoBehaviour {
 			break;
 			// ふくろう
 		case "asOwlSE":
-				audio.PlayOneShot(asOwlSE); 
+				SEsource.PlayOneShot(asOwlSE); 
 			break;
 			//鍵の音
 		case "asKeySE":SEsource.PlayOneShot(asKeySE);
